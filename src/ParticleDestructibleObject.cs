@@ -1,0 +1,68 @@
+using UnityEngine;
+
+public class ParticleDestructibleObject : MonoBehaviour {
+    public GameObject shrapnelPrefab;
+
+    Color ExplodyColor;
+    Color normalColor;
+    Renderer myRenderer;
+
+    [SerializeField] bool autoGenExplodeRadius;
+    protected bool destroyed;
+
+    [SerializeField] private int maxHealth = 50;
+    [SerializeField] private float explodeRadius = 50f;
+    private int curHealth = 50;
+
+    void Start() {
+        if(gameObject.tag != "Destructible") {
+            // Corrects the tag so the gun's Destructible tag check can find this object.
+            Debug.LogWarning("Hey, your '"+gameObject.name+ "' doesn't have the tag 'Destructible', yet has the 'ParticleDestructibleObject' script attached.\nWe're gonna change the tag for you this time, but you should really check it out next time.");
+            gameObject.tag = "Destructible";
+        }
+
+        curHealth = maxHealth;
+        myRenderer = GetComponent<Renderer>();
+        normalColor = myRenderer.material.color;
+        ExplodyColor = Color.red;
+    }
+
+    public void TakeExplodyDamage(int value) {
+        curHealth -= value;
+        if (curHealth <= 0)
+            Explode();
+        else
+            AlterColor();
+    }
+
+    public void AlterColor() {
+        // This is integer division, so 50 over 20 gives 2, and it is evaluated only while
+        // curHealth is above 0.
+        float alpha = maxHealth / curHealth;
+        Color newColor = normalColor + ExplodyColor * alpha;
+        myRenderer.material.color = newColor;
+    }
+
+    public void Explode() {
+        myRenderer.material.color = normalColor;
+
+        GameObject newShrap;
+        newShrap = Instantiate(shrapnelPrefab, transform.position, transform.rotation);
+        // Moves the explosion down to the bottom of the object's bounds.
+        newShrap.transform.position = new Vector3(newShrap.transform.position.x, transform.position.y  - gameObject.GetComponent<Collider>().bounds.extents.y, newShrap.transform.position.z);
+        ExplodeParticleManager serialized = newShrap.GetComponent<ExplodeParticleManager>();
+        if (serialized.autoGenerateExplosionSize) {
+            // Scales with the collider's half-diagonal, for example extents of 1,1,1 give about
+            // 6.93.
+            serialized.explodeRadius = gameObject.GetComponent<Collider>().bounds.extents.magnitude * 4f;
+            Debug.Log("Value: " + serialized.explodeRadius);
+        } else
+            serialized.explodeRadius = explodeRadius;
+
+        // Set before Start runs on the new object, so the particles pick up this material.
+        serialized.partMat = gameObject.GetComponent<Renderer>().material;
+        // Destroy happens at the end of the frame, so the collider and renderer read above remain
+        // valid.
+        Destroy(gameObject);
+    }
+}
