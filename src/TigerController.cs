@@ -94,7 +94,7 @@ public class TigerController : MonoBehaviour
             transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.Euler(0, stalkRotation.y, 0),
             rotationSpeed * Time.deltaTime);
 
-            transform.position += (transform.forward * walkSpeed * Time.deltaTime);
+            transform.position += (transform.forward * moveSpeed * Time.deltaTime);
 
             CreateFootstepSound();
         }
