@@ -33,15 +33,21 @@ public static class Program
     public static void Play(string line)
     {
         var tokens = line.Split(' ', StringSplitOptions.RemoveEmptyEntries).ToList();
-        bool send = tokens.Count >= 3 && tokens[0] == "send";
+        if (tokens.Count >= 3 && tokens[0] == "send")
+        {
+            Play("");
+            Send(tokens);
+            return;
+        }
         var held = new List<string>();
         var axes = new Dictionary<string, float>();
         int frames = 1;
-        if (!send && tokens.Count > 0 && int.TryParse(tokens[0], out frames))
+        if (tokens.Count > 0 && int.TryParse(tokens[0], out int count))
+        {
+            frames = count;
             tokens.RemoveAt(0);
-        else
-            frames = 1;
-        foreach (string token in send ? new string[0] : tokens.Select(t => t.Replace('_', ' ')))
+        }
+        foreach (string token in tokens.Select(t => t.Replace('_', ' ')))
         {
             string[] parts = token.Split('=');
             if (parts.Length == 2)
@@ -54,8 +60,6 @@ public static class Program
             Input.SetFrame(held, axes);
             Engine.Frame();
         }
-        if (send)
-            Send(tokens);
     }
 
     static void Send(List<string> tokens)

@@ -75,7 +75,7 @@ namespace UnityEngine
 
         public void SendMessage(string methodName, object value = null)
         {
-            if (!components.OfType<MonoBehaviour>().ToList().Select(c => Engine.Send(c, methodName, value)).ToList().Contains(true))
+            if (!Engine.SendAll(this, methodName, value))
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
 
