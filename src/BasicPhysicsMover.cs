@@ -34,9 +34,9 @@ public class BasicPhysicsMover : AbstractPlayerMover
 
         Vector3 targetVelocity = movementDir * moveSpeed;
 
-        // Vertical speed is carried over plus one fixed step of gravity, so setting velocity below
-        // does not cancel falling.
-        float velocityY = rigidBody.velocity.y + Physics.gravity.y * Time.fixedDeltaTime;
+        // Vertical speed is carried over, so setting velocity below does not cancel falling;
+        // the physics step adds gravity.
+        float velocityY = rigidBody.velocity.y;
 
         if (!swapZWithY)
         {

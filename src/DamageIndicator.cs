@@ -12,7 +12,7 @@ public class DamageIndicator : MonoBehaviour {
 
             // Damage scales with speed and mass and is truncated, for example 1 times 3.7 times 1
             // gives 3.
-            int hitDamage = (int)(damageOnHit * rb.velocity.magnitude * rb.mass);
+            int hitDamage = (int)(damageOnHit * other.relativeVelocity.magnitude * rb.mass);
             hp -= hitDamage;
 
             Debug.Log("HIT! Damage: " + hitDamage);

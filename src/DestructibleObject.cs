@@ -128,9 +128,8 @@ public class DestructibleObject : MonoBehaviour {
 			// Dividing y by explodeDirOffset flattens the vertical push, for example normal y 1
 			// with force 10 and offset 5 gives 2.
 			dir.y /= explodeDirOffset;
-			// The shard is still at local zero when force is applied, so the push acts at its
-			// origin.
-			go.GetComponent<Rigidbody>().AddForceAtPosition(dir, go.transform.localPosition, ForceMode.Impulse);
+			// The push acts at the shard's origin, given in world space.
+			go.GetComponent<Rigidbody>().AddForceAtPosition(dir, go.transform.position, ForceMode.Impulse);
 		}
 
 		// Destroy old mesh.

@@ -14,7 +14,7 @@ public class DoubleJump : MonoBehaviour {
     // Update is called once per frame
     void Update() {
         // Any contact during the last physics step allows a jump, walls included.
-        if (Input.GetButton("Jump") && !isFalling)
+        if (Input.GetButtonDown("Jump") && !isFalling)
             Jump();
         // Reset every frame so a jump needs fresh contact from OnCollisionStay.
         isFalling = true;

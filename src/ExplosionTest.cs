@@ -31,6 +31,10 @@ public class ExplosionTest : MonoBehaviour {
         for (int i = 0; i < tris.Length; i += 3) {
             // Builds one flat shard per triangle with no uvs, using the target's material.
             GameObject newObj = new GameObject("Shrapnel");
+            // Each shard takes the target's place, turn and size, so its vertices stay in mesh space.
+            newObj.transform.position = target.transform.position;
+            newObj.transform.rotation = target.transform.rotation;
+            newObj.transform.localScale = target.transform.lossyScale;
 
             MeshFilter filter = newObj.AddComponent<MeshFilter>();
             MeshRenderer renderer = newObj.AddComponent<MeshRenderer>();
@@ -51,9 +55,8 @@ public class ExplosionTest : MonoBehaviour {
             newObj.AddComponent<MeshCollider>();
             newObj.layer = shrapnelLayerIndex;
 
-            // New objects start at the world origin, so this direction runs from the target toward
-            // the origin and is the same for every shard.
-            Vector3 force = newObj.transform.position - target.transform.position;
+            // Each shard is pushed from the target out through its own centre.
+            Vector3 force = newObj.transform.TransformPoint((vertArray[0] + vertArray[1] + vertArray[2]) / 3) - target.transform.position;
             rb.AddForce(force.normalized * explodeForce, ForceMode.Impulse);
         }
     }

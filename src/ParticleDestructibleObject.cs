@@ -36,9 +36,8 @@ public class ParticleDestructibleObject : MonoBehaviour {
     }
 
     public void AlterColor() {
-        // This is integer division, so 50 over 20 gives 2, and it is evaluated only while
-        // curHealth is above 0.
-        float alpha = maxHealth / curHealth;
+        // For example 50 over 20 gives 2.5; it is evaluated only while curHealth is above 0.
+        float alpha = (float)maxHealth / curHealth;
         Color newColor = normalColor + ExplodyColor * alpha;
         myRenderer.material.color = newColor;
     }

@@ -136,7 +136,7 @@ public class UIDestroy : MonoBehaviour {
 			// Flattens the vertical push, for example normal y 1 with force 10 and offset 5 gives
 			// 2.
 			dir.y /= explodeDirOffset;
-			go.GetComponent<Rigidbody>().AddForceAtPosition(dir, go.transform.localPosition, ForceMode.Impulse);
+			go.GetComponent<Rigidbody>().AddForceAtPosition(dir, go.transform.position, ForceMode.Impulse);
 		}
 
 		// Destroy old mesh.

@@ -37,6 +37,9 @@ public class DestructionTests
         var shards = SceneManager.GetActiveScene().GetRootGameObjects().Where(o => o.name == "Shrapnel").ToList();
         Assert.Equal(12, shards.Count);
         Assert.All(shards, shard => Assert.Equal(8, shard.layer));
+        Vector3 target = Find("Target").transform.position;
+        Assert.All(shards, shard => Assert.True(Vector3.Dot(shard.GetComponent<Collider>().bounds.center - target, shard.GetComponent<Rigidbody>().velocity) > 0
+            && shard.GetComponent<Collider>().bounds.SqrDistance(target) < 0.3f));
         Run("Submit");
         Assert.Equal(3, ActiveScene);
         Assert.Null(Find("Shrapnel"));
@@ -60,6 +63,15 @@ public class DestructionTests
     {
         int light = DummyDamageFromShardsOf(1), heavy = DummyDamageFromShardsOf(2);
         Assert.True(light > 0 && heavy >= 2 * light && heavy <= 2 * light + 1);
+        GameObject shard = GameObject.CreatePrimitive(PrimitiveType.Cube);
+        shard.layer = 8;
+        shard.transform.position = new Vector3(0.85f, 1.5f, 0);
+        shard.transform.localScale = Vector3.one * 0.2f;
+        var body = shard.AddComponent<Rigidbody>();
+        body.useGravity = false;
+        body.velocity = new Vector3(5, 0, 0);
+        Run("");
+        Assert.Equal(100 - heavy - 5, Get<DamageIndicator>("Dummy").hp);
     }
 
     [Fact]
@@ -69,7 +81,7 @@ public class DestructionTests
         GameObject crate = Find("Crate");
         Material material = crate.GetComponent<Renderer>().material;
         Run("send Crate TakeExplodyDamage 30");
-        Assert.Equal(3, material.color.r);
+        Assert.Equal(3.5f, material.color.r);
         string burst = Run("send Gun ShootLine", "");
         Assert.False(crate);
         Assert.NotNull(Find("LazorParticle(Clone)"));

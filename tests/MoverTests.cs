@@ -26,6 +26,9 @@ public class MoverTests
         Run("15 Mouse_X=3", "10 Vertical=1");
         Assert.True(runner.position.x > -7.5f);
         Assert.Equal(-5, runner.position.z, 2);
+        runner.position += Vector3.up;
+        Run("Vertical=1");
+        Assert.Equal(Physics.gravity.y * Time.fixedDeltaTime, runner.GetComponent<Rigidbody>().velocity.y, 3);
     }
 
     [Fact]
@@ -42,6 +45,8 @@ public class MoverTests
         float rising = body.velocity.y;
         Run("Jump");
         Assert.True(rising > 3 && body.velocity.y < rising);
+        Run("Horizontal=1");
+        Assert.Equal(rising + 2 * Physics.gravity.y * Time.fixedDeltaTime, body.velocity.y, 3);
     }
 
     [Fact]
