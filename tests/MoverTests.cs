@@ -43,10 +43,10 @@ public class MoverTests
         Assert.Equal(90, ball.rotation.eulerAngles.y, 1);
         Run("5", "Jump");
         float rising = body.velocity.y;
-        Run("Jump");
+        Run("", "Jump");
         Assert.True(rising > 3 && body.velocity.y < rising);
         Run("Horizontal=1");
-        Assert.Equal(rising + 2 * Physics.gravity.y * Time.fixedDeltaTime, body.velocity.y, 3);
+        Assert.Equal(rising + 3 * Physics.gravity.y * Time.fixedDeltaTime, body.velocity.y, 3);
     }
 
     [Fact]
