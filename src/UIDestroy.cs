@@ -74,7 +74,7 @@ public class UIDestroy : MonoBehaviour {
 		Vector3 scaleOrg = transform.localScale;
 
 		// Temporarily change scale to size of the object.
-		transform.localScale = new Vector3(1, 1, 1);
+		transform.localScale = Vector3.one;
 
 		// Iterate triangles.
 		for (int i = 0; i < meshOrg.triangles.Length; i += density) {
