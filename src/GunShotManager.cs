@@ -49,7 +49,7 @@ public class GunShotManager : MonoBehaviour
 
 		littleExplosionPart.Play();
 		mySource.PlayOneShot(shootSound);
-		GameObject gun = Instantiate(projectilePrefab, transform.position + projectileOffset, transform.rotation);
+		Instantiate(projectilePrefab, transform.position + projectileOffset, transform.rotation);
 		gunManager.AddCamRecoil();
 
 		// Every tiger within shootingNoise hears the shot, whether or not anything blocks the

@@ -45,8 +45,7 @@ public class ParticleDestructibleObject : MonoBehaviour {
     public void Explode() {
         myRenderer.material.color = normalColor;
 
-        GameObject newShrap;
-        newShrap = Instantiate(shrapnelPrefab, transform.position, transform.rotation);
+        GameObject newShrap = Instantiate(shrapnelPrefab, transform.position, transform.rotation);
         // Moves the explosion down to the bottom of the object's bounds.
         newShrap.transform.position = new Vector3(newShrap.transform.position.x, transform.position.y  - gameObject.GetComponent<Collider>().bounds.extents.y, newShrap.transform.position.z);
         ExplodeParticleManager serialized = newShrap.GetComponent<ExplodeParticleManager>();

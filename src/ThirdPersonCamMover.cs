@@ -35,8 +35,7 @@ public class ThirdPersonCamMover : AbstractPlayerMover
         // kept, so with the camera pitched 30° down, forward input keeps about 87% of moveSpeed.
         targetVelocity = cam.TransformDirection(targetVelocity);
 
-        float velocityY = rigidBody.velocity.y;
-        rigidBody.velocity = new Vector3(targetVelocity.x, velocityY, targetVelocity.z);
+        rigidBody.velocity = new Vector3(targetVelocity.x, rigidBody.velocity.y, targetVelocity.z);
 
     }
 
