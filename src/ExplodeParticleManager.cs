@@ -57,9 +57,9 @@ public class ExplodeParticleManager : MonoBehaviour {
         // Only pushes targets in line of sight, where the first thing hit on the line is the
         // collider itself.
         if (Physics.Linecast(transform.position, other.gameObject.transform.position, out hit) && hit.collider == other) {
-            Rigidbody rdBody = other.GetComponent<Rigidbody>();
-            if (rdBody) {
-                rdBody.AddForce((other.gameObject.transform.position - transform.position).normalized * knockbackForce, ForceMode.Impulse);
+            Rigidbody rigidBody = other.GetComponent<Rigidbody>();
+            if (rigidBody) {
+                rigidBody.AddForce((other.gameObject.transform.position - transform.position).normalized * knockbackForce, ForceMode.Impulse);
                 if (other.gameObject.tag == "Player") {
                     // Assumes any Player-tagged object with a rigidbody also has
                     // ShrapnelGamePlayerMover.

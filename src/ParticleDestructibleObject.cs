@@ -48,17 +48,17 @@ public class ParticleDestructibleObject : MonoBehaviour {
         GameObject newShrap = Instantiate(shrapnelPrefab, transform.position, transform.rotation);
         // Moves the explosion down to the bottom of the object's bounds.
         newShrap.transform.position = new Vector3(newShrap.transform.position.x, transform.position.y  - gameObject.GetComponent<Collider>().bounds.extents.y, newShrap.transform.position.z);
-        ExplodeParticleManager serialized = newShrap.GetComponent<ExplodeParticleManager>();
-        if (serialized.autoGenerateExplosionSize) {
+        ExplodeParticleManager particleManager = newShrap.GetComponent<ExplodeParticleManager>();
+        if (particleManager.autoGenerateExplosionSize) {
             // Scales with the collider's half-diagonal, for example extents of 1,1,1 give about
             // 6.93.
-            serialized.explodeRadius = gameObject.GetComponent<Collider>().bounds.extents.magnitude * 4f;
-            Debug.Log("Value: " + serialized.explodeRadius);
+            particleManager.explodeRadius = gameObject.GetComponent<Collider>().bounds.extents.magnitude * 4f;
+            Debug.Log("Value: " + particleManager.explodeRadius);
         } else
-            serialized.explodeRadius = explodeRadius;
+            particleManager.explodeRadius = explodeRadius;
 
         // Set before Start runs on the new object, so the particles pick up this material.
-        serialized.partMat = gameObject.GetComponent<Renderer>().material;
+        particleManager.partMat = gameObject.GetComponent<Renderer>().material;
         // Destroy happens at the end of the frame, so the collider and renderer read above remain
         // valid.
         Destroy(gameObject);
